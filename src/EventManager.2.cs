@@ -1,0 +1,1 @@
+public delegate void Event_CallBack(object _data = null);
