@@ -67,3 +67,4 @@ public class EventManager
     }
 
 }
+public delegate void Event_CallBack(object _data = null);

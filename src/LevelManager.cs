@@ -25,7 +25,10 @@ public class LevelManager : MonoBehaviour
         {
             SceneManager.LoadScene(Random.Range(1, 71));
         }
-        SceneManager.LoadScene(index);
+        else
+        {
+            SceneManager.LoadScene(index);
+        }
     }
 
     // Update is called once per frame

@@ -1,1 +1,0 @@
-public delegate void Event_CallBack(object _data = null);
