@@ -14,6 +14,7 @@ public static class Program
     {
         Console.OutputEncoding = Encoding.UTF8;
         SceneManager.sceneLoaded = (scene, mode) => Scenes.Build(scene.buildIndex);
+        SceneManager.sceneCountInBuildSettings = 71;
         SceneManager.LoadScene(0);
         for (int i = 0; i < 3; i++) PlayerLoop.RunFrame();
         Console.WriteLine("Commands: tap NAME | touch X Y | release | key NAME | hit A B | part A B | wait S | show | quit");
@@ -116,6 +117,12 @@ public static class Program
             Sprite sp = image.sprite;
             string picture = sp == null ? "-" : sp.texture != null ? sp.texture.name : sp.name;
             Console.WriteLine(path + ": image " + picture + (image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""));
+        }
+        if (!(go.transform is RectTransform) && (go.GetComponent<Collider>() != null || go.GetComponent<MeshRenderer>() != null || go.GetComponent<SpriteRenderer>() != null))
+        {
+            Vector3 p = go.transform.position, v = Camera.main.WorldToViewportPoint(p);
+            if (v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1)
+                Console.WriteLine(path + " at (" + p.x.ToString("0.00", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.00", CultureInfo.InvariantCulture) + ")");
         }
         foreach (Transform child in go.transform) Show(child.gameObject, path + "/" + child.gameObject.name);
     }

@@ -46,6 +46,13 @@ public static class Scenes
         return go;
     }
 
+    static GameObject Place(GameObject go, string tag, float x, float y)
+    {
+        go.tag = tag;
+        go.transform.position = new Vector3(x, y, 0);
+        return go;
+    }
+
     public static void Build(int index)
     {
         if (index == 0) Scene0();
@@ -91,14 +98,14 @@ public static class Scenes
         GameObject hj = Obj("HJ", cam.transform);
         hj.tag = "HuoJian";
         hj.transform.localPosition = new Vector3(0, -3.3f, 10);
-        Obj("dp", hj.transform).SetActive(false);
+        Obj("dp", hj.transform, typeof(SpriteRenderer)).SetActive(false);
         Object.Instantiate(Resources.Load("SocketModel/Sock1"), hj.transform);
         GameObject xw = Obj("xuanwo", cam.transform, typeof(SphereCollider));
         xw.tag = "Player";
         xw.transform.localPosition = new Vector3(0, -1, 10);
         xw.GetComponent<SphereCollider>().radius = 1.5f;
-        Obj("xifu", xw.transform).SetActive(false);
-        GameObject arrow = Obj("number_jd_0", xw.transform);
+        Obj("xifu", xw.transform, typeof(SpriteRenderer)).SetActive(false);
+        GameObject arrow = Obj("number_jd_0", xw.transform, typeof(SpriteRenderer));
         arrow.SetActive(false);
         Move move = xw.AddComponent<Move>();
         move.enabled = false;
@@ -217,9 +224,9 @@ public static class Scenes
         Obj("Node", null).tag = "Node";
         for (int i = 1; i <= 3; i++) Piece("Cube" + i, null, new Vector3(i - 2, 1 + i, 0));
         Obj("Obstacle", null, typeof(MeshCollider)).transform.position = new Vector3(0, 5, 0);
-        Obj("Skill", null, typeof(MeshCollider)).tag = "Skill";
-        Obj("ZY", null, typeof(MeshCollider)).tag = "ZY";
-        Obj("Single", null, typeof(MeshCollider)).tag = "Single";
+        Place(Obj("Skill", null, typeof(MeshCollider)), "Skill", -1.5f, 3.5f);
+        Place(Obj("ZY", null, typeof(MeshCollider)), "ZY", 1.5f, 6);
+        Place(Obj("Single", null, typeof(MeshCollider)), "Single", -1.5f, 7);
         SkillM skills = Obj("SkillM", null).AddComponent<SkillM>();
         foreach (string g in new[] { "1a", "1b", "2a", "2b", "3a", "3b" })
         {
@@ -229,38 +236,38 @@ public static class Scenes
         }
         foreach (char c in "ysatxupv")
         {
-            GameObject v = Obj(c + "View", null, typeof(Rigidbody));
+            GameObject v = Obj(c + "View", null, typeof(Rigidbody), typeof(MeshRenderer));
             v.transform.position = new Vector3(0, 6, 0);
             v.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition;
             v.AddComponent<Around>().enabled = false;
             v.AddComponent<View>();
         }
-        Obj("Around", null).AddComponent<Around>();
-        GameObject rev = Obj("Revolution", null);
+        Obj("Around", null, typeof(MeshRenderer)).AddComponent<Around>();
+        GameObject rev = Obj("Revolution", null, typeof(MeshRenderer));
         rev.transform.position = new Vector3(1, 3, 0);
         rev.AddComponent<Revolution>();
-        Obj("FD", null).AddComponent<FD>();
-        Obj("TTTT", null).AddComponent<TTTT>();
+        Obj("FD", null, typeof(MeshRenderer)).AddComponent<FD>();
+        Obj("TTTT", null, typeof(MeshRenderer)).AddComponent<TTTT>();
         Obj("VertAnim", null).AddComponent<VertAnim>();
-        GameObject gg = Obj("GG", null);
-        gg.transform.position = new Vector3(2, 8, 0);
-        gg.AddComponent<GG>();
-        GameObject ggPiece = Obj("GGPiece", null, typeof(MeshCollider));
-        ggPiece.layer = LayerMask.NameToLayer("Player");
-        ggPiece.transform.position = new Vector3(2, 8.5f, 0);
-        ggPiece.GetComponent<MeshCollider>().enabled = false;
         // 进入视野后才出现的技能环
         GameObject ring = Obj("Ring", null);
         ring.transform.position = new Vector3(0, 28.5f, 0);
+        GameObject gg = Obj("GG", ring.transform);
+        gg.transform.position = new Vector3(2, 8, 0);
+        gg.AddComponent<GG>();
+        GameObject ggPiece = Obj("GGPiece", ring.transform, typeof(SphereCollider), typeof(MeshCollider));
+        ggPiece.layer = LayerMask.NameToLayer("Player");
+        ggPiece.transform.position = new Vector3(2, 8.5f, 0);
+        ggPiece.GetComponent<MeshCollider>().enabled = false;
         GameObject sc = Obj("SkillCollider", Obj("RingMid", ring.transform).transform, typeof(MeshCollider));
         sc.GetComponent<MeshCollider>().enabled = false;
         sc.AddComponent<SkillCollider>();
         ring.SetActive(false);
         CheckCamera check = Obj("CheckCamera", null).AddComponent<CheckCamera>();
-        check.transform.position = new Vector3(0, 6, 0);
+        check.transform.position = new Vector3(0, 20, 0);
         check.arrGo = new[] { ring };
-        Obj("SkillZone", null, typeof(SphereCollider)).AddComponent<Skill>();
-        Obj("ball_blue", null, typeof(SphereCollider));
+        Place(Obj("SkillZone", null, typeof(SphereCollider)), "Untagged", 2, 12).AddComponent<Skill>();
+        Place(Obj("ball_blue", null, typeof(SphereCollider)), "Untagged", 2, 11);
         Obj("FPS", null).AddComponent<FPS>();
     }
 }

@@ -331,12 +331,16 @@ namespace UnityEngine.SceneManagement
         /// <summary>Called when a scene loads, before its objects wake: the host builds the scene here.</summary>
         public static UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
+        /// <summary>Set by the host: the scenes in the build are 0 to sceneCountInBuildSettings - 1.</summary>
+        public static int sceneCountInBuildSettings { get; set; }
+
         public static Scene GetActiveScene() { return active; }
 
-        /// <summary>Loads the scene at the end of the frame.</summary>
+        /// <summary>Loads the scene at the end of the frame; a scene not in the build loads nothing.</summary>
         public static void LoadScene(int sceneBuildIndex)
         {
-            World.sceneToLoad = sceneBuildIndex;
+            if (sceneBuildIndex >= 0 && sceneBuildIndex < sceneCountInBuildSettings) World.sceneToLoad = sceneBuildIndex;
+            else Debug.Log("Scene with build index " + sceneBuildIndex + " couldn't be loaded because it has not been added to the build settings");
         }
     }
 }
