@@ -291,7 +291,7 @@ public class Jobs
     /// <summary>A folder of n one-pixel pictures a.png, b.png, ...; the first one broken unless good.</summary>
     public static string Icons(int n, bool good)
     {
-        string dir = System.IO.Directory.CreateTempSubdirectory().FullName;
+        string dir = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.AppContext.BaseDirectory, "icons", n + (good ? "" : "broken"))).FullName;
         byte[] png = System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
         for (int i = 0; i < n; i++)
             System.IO.File.WriteAllBytes(System.IO.Path.Combine(dir, (char)('a' + i) + ".png"), good || i > 0 ? png : new byte[] { 1, 2, 3 });
