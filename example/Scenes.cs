@@ -90,6 +90,7 @@ public static class Scenes
         GameObject cam = Obj("Main Camera", null, typeof(Camera));
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -10);
+        cam.GetComponent<Camera>().orthographicSize = 6;
         CameraSize size = cam.AddComponent<CameraSize>();
         size.initOrthoSize = 5;
         size.initWidth = 720;

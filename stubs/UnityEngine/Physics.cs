@@ -19,9 +19,7 @@ namespace UnityEngine
 
     public enum RigidbodyConstraints
     {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14
     }
 
     public class Rigidbody : Component
@@ -116,7 +114,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None = 0, Space = 32, Escape = 27, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+    public enum KeyCode { None = 0, Space = 32, Escape = 27, RightArrow = 275 }
 
     public static class Input
     {
