@@ -24,6 +24,7 @@ namespace UnityEngine
         /// <summary>Calls a script's message method (private ones too), logging what it throws as Unity does.</summary>
         internal static void Send(Component c, string method, object arg = null)
         {
+            if (!(c is MonoBehaviour)) return;
             string key = c.GetType().FullName + "." + method + (arg == null ? 0 : 1);
             MethodInfo m;
             if (!methods.TryGetValue(key, out m))
@@ -33,7 +34,7 @@ namespace UnityEngine
                         if (mi.Name == method && mi.GetParameters().Length == (arg == null ? 0 : 1)) m = mi;
                 methods[key] = m;
             }
-            if (m == null || !(c is MonoBehaviour)) return;
+            if (m == null) return;
             try
             {
                 m.Invoke(c, arg == null ? null : new object[] { arg });
@@ -54,11 +55,12 @@ namespace UnityEngine
             if (c is Behaviour && ((Behaviour)c).enabled && !c.destroyed) Send(c, "OnEnable");
         }
 
+        /// <summary>The object and its children that are active themselves.</summary>
         static void Subtree(GameObject go, List<GameObject> into)
         {
-            if (!go.active) return;
             into.Add(go);
-            foreach (Transform t in go.transform.children.ToArray()) Subtree(t.gameObject, into);
+            foreach (Transform t in go.transform.children.ToArray())
+                if (t.gameObject.active) Subtree(t.gameObject, into);
         }
 
         internal static void Activate(GameObject go)
@@ -116,8 +118,8 @@ namespace UnityEngine
             }
             GameObject go = (GameObject)obj;
             if (go.activeInHierarchy) Deactivate(go);
-            go.transform.parent = null;
             Forget(go);
+            if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
         }
 
         static void Forget(GameObject go)
