@@ -171,7 +171,7 @@ namespace UnityEngine
         /// <summary>Calls methodName after time seconds of scaled time.</summary>
         public void Invoke(string methodName, float time)
         {
-            World.invokes.Add(new KeyValuePair<float, KeyValuePair<MonoBehaviour, string>>(Time.time + time, new KeyValuePair<MonoBehaviour, string>(this, methodName)));
+            World.invokes.Add(new Invocation { due = Time.time + time, target = this, method = methodName });
         }
     }
 

@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<KeyValuePair<float, KeyValuePair<MonoBehaviour, string>>> invokes = new List<KeyValuePair<float, KeyValuePair<MonoBehaviour, string>>>();
+        internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<string[]> messages = new List<string[]>();
         internal static bool loading;
         internal static int sceneToLoad = -1;
@@ -187,11 +187,11 @@ namespace UnityEngine
             Physics.Step();
             foreach (MonoBehaviour b in Scripts())
                 if (b.started && b.isActiveAndEnabled) Send(b, "Update");
-            foreach (var inv in invokes.ToArray())
-                if (Time.time >= inv.Key)
+            foreach (Invocation inv in invokes.ToArray())
+                if (Time.time >= inv.due)
                 {
                     invokes.Remove(inv);
-                    if (!inv.Value.Key.destroyed) Send(inv.Value.Key, inv.Value.Value);
+                    if (!inv.target.destroyed) Send(inv.target, inv.method);
                 }
             foreach (Coroutine co in coroutines.ToArray())
             {
@@ -258,6 +258,14 @@ namespace UnityEngine
             this.owner = owner;
             this.routine = routine;
         }
+    }
+
+    /// <summary>A method that MonoBehaviour.Invoke calls at a given scaled time.</summary>
+    internal class Invocation
+    {
+        internal float due;
+        internal MonoBehaviour target;
+        internal string method;
     }
 
     public class YieldInstruction { }
