@@ -102,7 +102,7 @@ public class View : MonoBehaviour
             }
             else
             {
-                body.MovePosition(-v * 3);
+                body.MovePosition(transform.position - v * 3);
                 num++;
                 yield return new WaitForSeconds(0.02f);
             }

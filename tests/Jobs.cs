@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 /// <summary>One test a job of shared/JOBS.md, played through the example.</summary>
@@ -18,6 +19,7 @@ public class Jobs
         Assert.DoesNotContain("[sound]", r.Reply("tap TS"));
         Run all = new Run("show", "FIRSTGAME:int=1 LASTLEVEL:int=71");
         Assert.Contains("Canvas/Menu/level: \"难度 ?\"", all.Reply("show"));
+        Assert.DoesNotContain("index 71 couldn't be loaded", all.Log);
     }
 
     [Fact]
@@ -253,6 +255,13 @@ public class Jobs
         Assert.DoesNotContain("Tip", r.Reply("show", 1));
         Assert.Contains("检测到物体GGPiece", r.Log);
         Assert.Contains("触发技能", r.Log);
+        // A 'p' object slides from where it stands; in-process, so its whole way can be read.
+        GameObject cam = new GameObject("Main Camera", typeof(Camera));
+        cam.tag = "MainCamera";
+        GameObject p = new GameObject("pView", typeof(Rigidbody), typeof(View));
+        p.transform.position = new Vector3(1, 2, 0);
+        for (int i = 0; i < 40; i++) PlayerLoop.RunFrame();
+        Assert.Equal(new[] { -47f, 2f }, new[] { p.transform.position.x, p.transform.position.y });
     }
 
     [Fact]
