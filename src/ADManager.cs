@@ -352,7 +352,8 @@ public class ADManager : MonoBehaviour
     private static bool isExist = false;
 
     /// <summary>
-    /// Returns the component registered in Awake, so reach it only after that Awake has run.
+    /// Returns the component registered in Awake; reached before any Awake, it makes one on a new
+    /// "ADManager" object, whose Awake registers it.
     /// </summary>
     public static ADManager Instance
     {
@@ -360,7 +361,7 @@ public class ADManager : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new ADManager();
+                _instance = new GameObject("ADManager").AddComponent<ADManager>();
             }
             return _instance;
         }

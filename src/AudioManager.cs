@@ -25,7 +25,8 @@ public class AudioManager : MonoBehaviour {
         // null.
         instance = this;
         DontDestroyOnLoad(gameObject);
-        StartCoroutine(XC());
+        if (Sta.isAudio)
+            StartCoroutine(XC());
 	}
     private float index;
     // Update is called once per frame

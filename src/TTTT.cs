@@ -12,7 +12,7 @@ public class TTTT : MonoBehaviour
     {
         if (Input.GetKey(KeyCode.RightArrow))
         {
-            transform.Translate(transform.right * speed);
+            transform.Translate(transform.right * speed, Space.World);
         }
     }
 }

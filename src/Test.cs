@@ -58,7 +58,7 @@ public class Test : MonoBehaviour
             }
             isTriger = false;
             transform.localScale = Vector3.one;
-            transform.position = targer.transform.position + new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f), transform.position.z);
+            transform.position = targer.transform.position + new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f), transform.position.z - targer.transform.position.z);
 
             StartCoroutine(Move());
         }
@@ -74,7 +74,7 @@ public class Test : MonoBehaviour
             }
             else
             {
-                transform.position += (targer.transform.position + new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f), transform.position.z) - transform.position).normalized * 0.1f;
+                transform.position += (targer.transform.position + new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.5f, 0.5f), transform.position.z - targer.transform.position.z) - transform.position).normalized * 0.1f;
                 num++;
                 yield return new WaitForSeconds(0.02f);
             }

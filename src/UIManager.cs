@@ -124,8 +124,8 @@ public class UIManager : MonoBehaviour
             PlayerPrefs.SetInt("CURRENTSKIN", 1);
             //技能
             PlayerPrefs.SetInt("SKILL", 0);
-            Input.multiTouchEnabled = false;
         }
+        Input.multiTouchEnabled = false;
         Init();
     }
 
