@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, played through the example.</summary>
+/// <summary>One test a job of the game, played through the example.</summary>
 public class Jobs
 {
     /// <summary>The guide has run once.</summary>
@@ -12,7 +12,7 @@ public class Jobs
     public const string Lose = "tap StartButton;wait 1;hit Sock1(Clone) Obstacle;wait 1.1";
 
     [Fact]
-    public void J01_Start_opens_the_saved_level_muted_as_saved()
+    public void Start_opens_the_saved_level_muted_as_saved()
     {
         Run r = new Run("show;tap TS", "FIRSTGAME:int=1 MUTE:int=0 LASTLEVEL:int=5 CURRENTSKIN:int=1");
         Assert.Contains("Canvas/Menu/level: \"难度 5\"", r.Reply("show"));
@@ -23,7 +23,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J02_First_run_saves_the_defaults_and_shows_the_menu()
+    public void First_run_saves_the_defaults_and_shows_the_menu()
     {
         Run r = new Run("show");
         foreach (string kv in new[] { "MUTE=1", "SHOCK=1", "LASTLEVEL=1", "HIGHSCORE=0", "PROGRESS=0", "SKIN1=1", "SKIN2=0", "CURRENTSKIN=1", "SKILL=0" })
@@ -38,7 +38,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J03_Sound_off_mutes_and_on_unmutes()
+    public void Sound_off_mutes_and_on_unmutes()
     {
         Run r = new Run("tap audioBt_On;show;tap TS;tap audioBt_Off;tap TS");
         Assert.Contains("[sound] button", r.Reply("tap audioBt_On"));
@@ -51,7 +51,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J04_Vibration_off_stops_the_taps_vibrating()
+    public void Vibration_off_stops_the_taps_vibrating()
     {
         Run r = new Run("tap TS;tap shockBt_On;tap TS;tap shockBt_Off");
         Assert.Contains("[sdk] ShockPhone()", r.Reply("tap TS"));
@@ -62,7 +62,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J05_Skin_panel_buttons_are_locked_until_the_slide_ends()
+    public void Skin_panel_buttons_are_locked_until_the_slide_ends()
     {
         Run r = new Run("tap skinBt_On;tap skinBt_Off;wait 1;tap skinBt_Off;tap skinBt_On;tap skinBt_On");
         Assert.Contains("! skinBt_Off is not interactable", r.Reply("tap skinBt_Off"));
@@ -71,7 +71,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J06_Choosing_a_skin_saves_it_and_swaps_the_rocket()
+    public void Choosing_a_skin_saves_it_and_swaps_the_rocket()
     {
         Run r = new Run("tap SKIN3/Button;wait 0.1;show", Saved + " SKIN3:int=1");
         Assert.Equal("3", r.Prefs["CURRENTSKIN"]);
@@ -82,7 +82,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J07_A_watched_ad_unlocks_a_skin_and_a_failed_one_does_not()
+    public void A_watched_ad_unlocks_a_skin_and_a_failed_one_does_not()
     {
         Run r = new Run("wait 0.2;show;tap SKIN2/Image (1);wait 0.1;show");
         Assert.Contains("SKIN2/Image (1): image", r.Reply("show"));
@@ -95,7 +95,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J08_Starting_a_level_shows_the_game_and_the_guide_the_first_time()
+    public void Starting_a_level_shows_the_game_and_the_guide_the_first_time()
     {
         Run r = new Run("tap StartButton;show;tap guide1;wait 2.1;show;tap YD2;wait 7.1;show;tap guide4;wait 1;show");
         Assert.Contains("[sdk] openAd(banner)", r.Reply("tap StartButton"));
@@ -113,7 +113,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J09_Tutorial_pages_turn_and_close()
+    public void Tutorial_pages_turn_and_close()
     {
         Run r = new Run("tap YDButton;show;tap arrowY;show;tap arrowY;show;tap arrowZ;show;tap YDTC;show;tap YDButton;tap YDStart;show");
         Assert.Contains("XSYD/g1", r.Reply("show"));
@@ -128,13 +128,13 @@ public class Jobs
     }
 
     [Fact]
-    public void J10_Feedback_opens_on_the_sdk()
+    public void Feedback_opens_on_the_sdk()
     {
         Assert.Contains("[sdk] OpenFeedback()", new Run("tap TS").Reply("tap TS"));
     }
 
     [Fact]
-    public void J11_Level_picker_loads_the_chosen_level()
+    public void Level_picker_loads_the_chosen_level()
     {
         Run r = new Run("tap TestClick2;show;tap Level5;wait 0.1;show");
         Assert.Contains("LevelPanel/Level70", r.Reply("show"));
@@ -142,7 +142,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J12_Camera_rises_and_a_drag_moves_the_vortex()
+    public void Camera_rises_and_a_drag_moves_the_vortex()
     {
         Run r = new Run("tap StartButton;wait 1;show;touch 360 640;touch 460 540;wait 0.1;show;release;wait 1;show", Played);
         float[] before = r.At("Main Camera/xuanwo"), dragged = r.At("Main Camera/xuanwo", 1), rocket = r.At("Main Camera/HJ/Sock1(Clone)", 1);
@@ -153,7 +153,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J13_The_vortex_swallows_an_object_and_scores()
+    public void The_vortex_swallows_an_object_and_scores()
     {
         Run r = new Run("tap StartButton;show;hit xuanwo Cube1;wait 0.5;show", Played);
         Assert.Contains("Cube1 at", r.Reply("show"));
@@ -163,7 +163,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J14_Progress_bar_follows_the_rocket_to_the_line()
+    public void Progress_bar_follows_the_rocket_to_the_line()
     {
         Run r = new Run("tap StartButton;wait 1;show;wait 4;show", Played);
         float first = float.Parse(Regex.Match(r.Reply("show"), @"Slider: slider ([\d.]+)").Groups[1].Value);
@@ -173,7 +173,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J15_Reaching_the_line_wins_the_level()
+    public void Reaching_the_line_wins_the_level()
     {
         Run r = new Run("tap StartButton;hit xuanwo Cube1;wait 0.5;hit Sock1(Clone) Line;wait 2.1;show;wait 3.1;show;tap Next;wait 0.1;show", Played);
         Assert.Contains("[sound] win", r.Reply("hit Sock1(Clone) Line"));
@@ -190,7 +190,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J16_Touching_an_obstacle_loses_and_offers_a_revive()
+    public void Touching_an_obstacle_loses_and_offers_a_revive()
     {
         Run r = new Run(Lose + ";show;wait 1;show", Played);
         Assert.Contains("[sdk] failLevel(1, 0)", r.Reply("hit Sock1(Clone) Obstacle"));
@@ -203,7 +203,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J17_A_watched_ad_revives_and_a_failed_one_restarts()
+    public void A_watched_ad_revives_and_a_failed_one_restarts()
     {
         Run r = new Run(Lose + ";show;tap res;wait 0.1;show;wait 1;show", Played);
         Assert.Contains("ResPanel/res/ReFH", r.Reply("show"));
@@ -218,7 +218,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J18_Giving_up_shows_the_scores_and_restart_replays()
+    public void Giving_up_shows_the_scores_and_restart_replays()
     {
         Run r = new Run(Lose + ";tap skip;wait 1.3;show;tap Restart;wait 0.1;show", Played);
         Assert.Contains("[sdk] openAd(level_fail)", r.Reply("tap skip"));
@@ -229,7 +229,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J19_Skills_enlarge_the_vortex_and_shield_the_rocket()
+    public void Skills_enlarge_the_vortex_and_shield_the_rocket()
     {
         Run r = new Run("tap StartButton;hit xuanwo Skill;wait 1;show;wait 1.1;show;hit Sock1(Clone) Obstacle;wait 5;show;hit SkillZone ball_blue;show", Played);
         Assert.Contains("SkillCan/SkillFill: image - fill 0.5", r.Reply("show"));
@@ -244,7 +244,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J20_Level_objects_move_once_in_view()
+    public void Level_objects_move_once_in_view()
     {
         Run r = new Run("tap StartButton;show;key RightArrow;tap Tip;wait 2.5;show;wait 10;hit xuanwo SkillCollider;wait 0.1", Played);
         Assert.Equal(new[] { 0.5f, 0f }, r.At("TTTT", 1));
@@ -265,7 +265,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J21_Back_key_opens_the_exit_panel()
+    public void Back_key_opens_the_exit_panel()
     {
         Run r = new Run("key Escape;show;tap No;show;key Escape;tap Yes;show");
         Assert.Contains("[sdk] isSupportExit()", r.Reply("key Escape"));
@@ -277,7 +277,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J22_Swallow_sounds_at_most_once_a_tenth_of_a_second()
+    public void Swallow_sounds_at_most_once_a_tenth_of_a_second()
     {
         Run r = new Run("tap StartButton;hit xuanwo Cube1;hit xuanwo Cube2;hit xuanwo Cube3;wait 1", Played);
         string span = r.Out.Substring(r.Out.IndexOf("> hit xuanwo Cube1"));
@@ -285,7 +285,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J25_Promotion_icons_show_their_games_and_swap_on_a_click()
+    public void Promotion_icons_show_their_games_and_swap_on_a_click()
     {
         string dir = Icons(5, true);
         Run r = new Run("show;tap Icon02;wait 0.1;show", "", "PROMO_ICONS=" + dir);

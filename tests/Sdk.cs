@@ -17,7 +17,7 @@ public class Sdk
     }
 
     [Fact]
-    public void J23_Ads_and_analytics_reach_the_sdk_and_answers_come_back_as_events()
+    public void Ads_and_analytics_reach_the_sdk_and_answers_come_back_as_events()
     {
         new GameObject("ADManager", typeof(ADManager));
         PlayerLoop.RunFrame();
@@ -43,24 +43,24 @@ public class Sdk
     }
 
     [Fact]
-    public void J24_EventManager_dispatches_in_order_removes_and_ignores_unknown_names()
+    public void EventManager_dispatches_in_order_removes_and_ignores_unknown_names()
     {
         string got = "";
         Event_CallBack a = o => got += "a" + o, b = o => got += "b" + o;
         EventManager em = EventManager.GetInstance;
-        em.AddEventListener("j24", a);
-        em.AddEventListener("j24", b);
-        em.DispatchEvent("j24", 1);
-        em.RemoveEventListener("j24", a);
-        em.DispatchEvent("j24", 2);
-        em.RemoveEventListener("j24", b);
-        em.DispatchEvent("j24", 3);
+        em.AddEventListener("tick", a);
+        em.AddEventListener("tick", b);
+        em.DispatchEvent("tick", 1);
+        em.RemoveEventListener("tick", a);
+        em.DispatchEvent("tick", 2);
+        em.RemoveEventListener("tick", b);
+        em.DispatchEvent("tick", 3);
         em.DispatchEvent("unknown");
         Assert.Equal("a1b1b2", got);
     }
 
     [Fact]
-    public void J26_The_rest_of_AndroidManager_reaches_the_sdk()
+    public void The_rest_of_AndroidManager_reaches_the_sdk()
     {
         AndroidManager.Init();
         Environment.SetEnvironmentVariable("PROMO_ICONS", Jobs.Icons(2, true));
