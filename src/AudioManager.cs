@@ -28,19 +28,19 @@ public class AudioManager : MonoBehaviour {
         if (Sta.isAudio)
             StartCoroutine(XC());
 	}
-    private float index;
+    private float time;
     // Update is called once per frame
     void Update()
     {
-        index += Time.deltaTime;
-        if (index > 0.1f)
+        time += Time.deltaTime;
+        if (time > 0.1f)
         {
             if (Sta.isAudio)
             {
                 StartCoroutine(XC());
                 Sta.isAudio = false;
             }
-            index = 0;
+            time = 0;
         }
     }
 

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class SkillTest : MonoBehaviour
 {
-    GameObject g;
+    GameObject arrow;
     void Start()
     {
-        g = GameObject.FindWithTag("MainCamera").transform.Find("xuanwo/number_jd_0").gameObject;
+        arrow = GameObject.FindWithTag("MainCamera").transform.Find("xuanwo/number_jd_0").gameObject;
     }
 
     // Update is called once per frame
@@ -21,13 +21,13 @@ public class SkillTest : MonoBehaviour
             //线仍可发射
             Move.instance.GetSkill();
             //箭头可用
-            g.SetActive(true);
+            arrow.SetActive(true);
         }
     }
 
     System.Collections.IEnumerator DJS()
     {
         yield return new WaitForSeconds(5);
-        g.SetActive(false);
+        arrow.SetActive(false);
     }
 }

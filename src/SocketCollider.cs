@@ -10,7 +10,7 @@ public class SocketCollider : MonoBehaviour
     private bool isFail;
     private Move xwMove;
     private GameObject xw;
-    private GameObject Line;
+    private GameObject xingxing;
     private GameObject line;
     private MeshCollider coll;
     private float time = 0;
@@ -22,7 +22,7 @@ public class SocketCollider : MonoBehaviour
     void Start()
     {
         line = GameObject.FindWithTag("Line");
-        Line = line.transform.Find("xingxing").gameObject;
+        xingxing = line.transform.Find("xingxing").gameObject;
         coll = GetComponent<MeshCollider>();
         xw = transform.parent.parent.gameObject.transform.Find("xuanwo").gameObject;
         xwMove = xw.gameObject.GetComponent<Move>();
@@ -71,7 +71,7 @@ public class SocketCollider : MonoBehaviour
             xwMove.enabled = false;
             UIManager.instance.drop.enabled = false;
             isWin = true;
-            Line.SetActive(true);
+            xingxing.SetActive(true);
             AudioManager.instance.PlayWin();
             xw.SetActive(false);
             Invoke("Invok", 2f);

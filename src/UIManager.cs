@@ -42,7 +42,7 @@ public class UIManager : MonoBehaviour
     public GameObject[] skinArr;
     public GameObject[] quanArr;
 
-    private Transform p;
+    private Transform hjTransform;
 
     bool isReadySkin;
 
@@ -96,7 +96,7 @@ public class UIManager : MonoBehaviour
         drop = go.GetComponent<Drop>();
         move = go.GetComponentInChildren<Move>();
         canvas_js = GameObject.Find("Canvas_js").transform.Find("GamePanel").gameObject;
-        p = go.transform.Find("HJ");
+        hjTransform = go.transform.Find("HJ");
         positionEnd = new Vector2(50f, 0);
         highScore.text = PlayerPrefs.GetInt("HIGHSCORE").ToString();
         Sta.score = 0f;
@@ -214,12 +214,12 @@ public class UIManager : MonoBehaviour
     void UpdataSkin()
     {
 
-        if (p.childCount > 0)
+        if (hjTransform.childCount > 0)
         {
-            Destroy(p.GetChild(1).gameObject);
+            Destroy(hjTransform.GetChild(1).gameObject);
         }
 
-        GameObject go = (GameObject)Instantiate(Resources.Load("SocketModel/Sock" + PlayerPrefs.GetInt("CURRENTSKIN")), p.transform);
+        GameObject go = (GameObject)Instantiate(Resources.Load("SocketModel/Sock" + PlayerPrefs.GetInt("CURRENTSKIN")), hjTransform);
         go.transform.rotation = Quaternion.Euler(new Vector3(-90f, 0, 0));
         go.transform.localPosition = Vector3.zero;
         go.transform.localScale = new Vector3(2, 2, 2);

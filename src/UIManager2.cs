@@ -28,7 +28,7 @@ public class UIManager2 : MonoBehaviour
     public Text FailScore;
     public UpdataSlider slider;
 
-    private GameObject n;
+    private GameObject arrow;
     public Text tag;
 
     public GameObject ReFH;
@@ -63,7 +63,7 @@ public class UIManager2 : MonoBehaviour
         ResPanel.SetActive(false);
         Time.timeScale = 1f;
         Move.instance.GetSkill();
-        n.SetActive(true);
+        arrow.SetActive(true);
     }
     void Fail2(object obj)
     {
@@ -76,7 +76,7 @@ public class UIManager2 : MonoBehaviour
         ADManager.Instance.StartLevel(PlayerPrefs.GetInt("LASTLEVEL").ToString());
         instance = this;
         canvas = GameObject.Find("Canvas");
-        n = GameObject.FindWithTag("MainCamera").transform.Find("xuanwo/number_jd_0").gameObject;
+        arrow = GameObject.FindWithTag("MainCamera").transform.Find("xuanwo/number_jd_0").gameObject;
     }
 
     // Update is called once per frame

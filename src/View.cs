@@ -31,7 +31,7 @@ public class View : MonoBehaviour
                         Cons();
                         break;
                     case 's':
-                        StartCoroutine(Time(2));
+                        StartCoroutine(AroundFor(2));
                         break;
                     case 'a':
                         around.enabled = true;
@@ -49,7 +49,7 @@ public class View : MonoBehaviour
                         StartCoroutine(PY2());
                         break;
                     case 'v':
-                        A();
+                        EnableAround();
                         break;
                     default:
                         break;
@@ -62,11 +62,11 @@ public class View : MonoBehaviour
         Rigidbody rB = gameObject.GetComponent<Rigidbody>();
         rB.constraints -= RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
     }
-    private void A()
+    private void EnableAround()
     {
         GetComponent<Around>().enabled = true;
     }
-    IEnumerator Time(int second)
+    IEnumerator AroundFor(int second)
     {
         around.enabled = true;
         yield return new WaitForSeconds(second);

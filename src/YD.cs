@@ -40,8 +40,8 @@ public class YD : MonoBehaviour
         Time.timeScale = 0;
         guide4.SetActive(true);
         UIManager.instance.move.enabled = false;
-        GameObject isOn = UIManager.instance.move.gameObject;
-        isOn.transform.localPosition = new Vector3(0, -1, isOn.transform.localPosition.z);
+        GameObject xuanwo = UIManager.instance.move.gameObject;
+        xuanwo.transform.localPosition = new Vector3(0, -1, xuanwo.transform.localPosition.z);
     }
 
     public void OnClickYD()
