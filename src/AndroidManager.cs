@@ -87,8 +87,7 @@ public class AndroidManager : MonoBehaviour
         {
             // Call<int> requires the Java method to return int; without a cached activity the
             // result is 0.
-            int flag = m_curActivity.Call<int>("getGiftCtrlFlagUse", giftId);
-            return flag;
+            return m_curActivity.Call<int>("getGiftCtrlFlagUse", giftId);
         }
         return 0;
     }
@@ -224,8 +223,7 @@ public class AndroidManager : MonoBehaviour
         if (m_curActivity != null)
         {
             // Defaults to false when no activity is cached.
-            bool isCanBack = m_curActivity.Call<bool>("isMoreGameBtn");
-            return isCanBack;
+            return m_curActivity.Call<bool>("isMoreGameBtn");
         }
         return false;
     }

@@ -30,7 +30,7 @@ public class Move : MonoBehaviour
         hj = transform.parent.Find("HJ/Sock1(Clone)").gameObject;//火箭
         instance = this;
         size = 5;
-        heithtSize = size / ((float)Screen.width / (float)Screen.height);
+        heithtSize = size / ((float)Screen.width / Screen.height);
         speed2 = 2;
     }
 

@@ -24,8 +24,8 @@ public class SocketCollider : MonoBehaviour
         line = GameObject.FindWithTag("Line");
         xingxing = line.transform.Find("xingxing").gameObject;
         coll = GetComponent<MeshCollider>();
-        xw = transform.parent.parent.gameObject.transform.Find("xuanwo").gameObject;
-        xwMove = xw.gameObject.GetComponent<Move>();
+        xw = transform.parent.parent.Find("xuanwo").gameObject;
+        xwMove = xw.GetComponent<Move>();
     }
 
     void Update()

@@ -29,8 +29,7 @@ public class Test : MonoBehaviour
                 gameObject.SetActive(false);
                 Sta.score++;
             }
-            Vector3 targerVector3 = targer.transform.position - transform.position;
-            transform.position += (targerVector3).normalized * speed * Time.deltaTime;
+            transform.position += (targer.transform.position - transform.position).normalized * speed * Time.deltaTime;
             transform.localScale = transform.localScale - scaleSpeed;
         }
     }

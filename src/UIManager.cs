@@ -89,7 +89,7 @@ public class UIManager : MonoBehaviour
     }
     void Start()
     {
-        HJ = Camera.main.gameObject.transform.Find("HJ").gameObject;
+        HJ = Camera.main.transform.Find("HJ").gameObject;
         ADManager.Instance.CloseAd("banner");
         IconManager.Instance.OpenIcons();
         GameObject go = GameObject.FindWithTag("MainCamera");
@@ -207,7 +207,7 @@ public class UIManager : MonoBehaviour
         }
 
         Debug.Log(na[4]);
-        PlayerPrefs.SetInt("CURRENTSKIN", Convert.ToInt32(na[4] - 48));
+        PlayerPrefs.SetInt("CURRENTSKIN", na[4] - 48);
         Debug.Log(Convert.ToInt32(na[4]));
         UpdataSkin();
     }
