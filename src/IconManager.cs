@@ -117,7 +117,7 @@ public class IconManager : MonoBehaviour
                 m_iconIndexUnused.Remove(i);
             }
         }
-        else if (iconCount >= 4 && iconCount < 6)
+        else if (iconCount >= 4 && iconCount < designIconCount)
         {
             for (int i = 0; i < 4; i++)
             {
@@ -125,9 +125,9 @@ public class IconManager : MonoBehaviour
                 m_iconIndexUnused.Remove(i);
             }
         }
-        else if (iconCount >= 6)
+        else if (iconCount >= designIconCount)
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < designIconCount; i++)
             {
                 SetSprite(i + 1, i);
                 m_iconIndexUnused.Remove(i);
@@ -214,11 +214,11 @@ public class IconManager : MonoBehaviour
             {
                 ShowIcon(true, false);   //先默认只显示顶部icon
             }
-            else if (iconCount >= 4 && iconCount < 6)    //4到5款
+            else if (iconCount >= 4 && iconCount < designIconCount)    //4到5款
             {
                 ShowIcon(false, true);  //先默认只显示底部icon
             }
-            else if (iconCount >= 6)    //注册6款
+            else if (iconCount >= designIconCount)    //注册6款
             {
                 ShowIcon(true, true);    //两部icon全部显示
             }
