@@ -61,8 +61,8 @@ namespace UnityEngine
     {
         public string error { get; private set; }
         public Texture2D texture { get; private set; }
-        public bool isDone { get { return true; } }
-        public override bool keepWaiting { get { return !isDone; } }
+        /// <summary>The picture is read in the constructor, so it never keeps a coroutine waiting.</summary>
+        public override bool keepWaiting { get { return false; } }
 
         public WWW(string url)
         {

@@ -34,16 +34,10 @@ namespace UnityEngine
 
     public static class LayerMask
     {
-        /// <summary>Unity's built-in layers and the project's own layer "Player" (8).</summary>
+        /// <summary>The project's own layer "Player" (8); -1 for a name that is no layer here.</summary>
         public static int NameToLayer(string layerName)
         {
-            switch (layerName)
-            {
-                case "Default": return 0;
-                case "UI": return 5;
-                case "Player": return 8;
-                default: return -1;
-            }
+            return layerName == "Player" ? 8 : -1;
         }
     }
 
